@@ -1,0 +1,114 @@
+using UnityEngine;
+
+public class CarShower : MonoBehaviour {
+	public static CarShower instance = null;
+	public static int selecetIndex = 1;
+	private Vector2 oldLocal = new Vector2();
+	private bool teached = false;
+	private GameObject _selectObject;
+	private int MAX_CARS;
+	public static Vector3 posVec = new Vector3(-6.483214f,-17.84324f,-2.265468f);
+	private float ROTATION_SPEED = 1.5f;
+	
+	private void Awake()
+	{
+		instance = this;
+		initCars();
+	}
+
+	public void initCars()
+	{
+		GameObject _CarShower = gameObject;
+		int chidls = _CarShower.transform.childCount;
+		if (chidls < 1) {
+			return;
+		}
+		MAX_CARS = chidls;
+	}
+	
+	void Update()
+	{
+		if (Player.gameState != Constant.State_Select) {
+			return;
+		}
+		if (Input.touchCount >= 1) {
+			if (Input.GetTouch(0).phase == TouchPhase.Began) {
+				oldLocal.x = Input.GetTouch(0).position.x;
+				oldLocal.y = Input.GetTouch(0).position.y;
+				teached = true;
+			} else if (Input.GetTouch(0).phase == TouchPhase.Ended) {
+				teached = false;
+			}
+		}
+		if (teached) {
+			// A drag of more than 100 pixels counts as one swipe, and clearing teached stops that
+			// drag from moving a second car. Dragging right shows the previous car.
+			if (Input.GetTouch(0).position.x - oldLocal.x > 100) {
+				oldLocal.x = Input.GetTouch(0).position.x;
+				teached = false;
+				prevCar();
+				SelectCarUI.instance.changeSelect();
+			} else if (oldLocal.x - Input.GetTouch(0).position.x > 100) {
+				oldLocal.x = Input.GetTouch(0).position.x;
+				teached = false;
+				nextCar();
+				SelectCarUI.instance.changeSelect();
+			}
+		}
+	}
+	public void nextCar()
+	{
+		// Indices are 1-based to match children named Car1 to CarN. At either end the index is
+		// clamped and no car moves.
+		selecetIndex += 1;//if select is last then don't do
+		if (selecetIndex > MAX_CARS) {
+			selecetIndex = MAX_CARS;
+			return;
+		}
+		transform.FindChild("Car" + (selecetIndex - 1)).GetComponent<Animation>().enabled = false;
+		tweenCar();
+		Debug.Log("nextCar");
+	}
+	
+	public void prevCar()
+	{
+		selecetIndex -= 1;//if select is first then don't do
+		if (selecetIndex < 1) {
+			selecetIndex = 1;
+			return;
+		}
+		transform.FindChild("Car" + (selecetIndex + 1)).GetComponent<Animation>().enabled = false;
+		tweenCar();
+		Debug.Log("prevCar");
+	}
+	public void tweenCar()
+	{
+		Debug.Log("selecetIndex :" + selecetIndex);
+		GameObject _CarShower = gameObject;
+		int childs = _CarShower.transform.childCount;
+		GameObject _Gameobject = null;
+		if (selecetIndex > childs) {
+			selecetIndex = childs;
+		}
+		if (selecetIndex < 1) {
+			selecetIndex = 1;
+		}
+		for (int i = 1; i < childs + 1; i++)
+		{	
+			_Gameobject = _CarShower.transform.FindChild("Car" + i).gameObject;
+			if (_Gameobject == null) {
+				continue;
+			}
+			if (i == selecetIndex) {
+				iTween.MoveTo(_Gameobject, iTween.Hash("z",posVec.z,"y",posVec.y,"x",posVec.x,"time",1.5f));
+			} else if (i < selecetIndex) {
+				// Earlier cars sit 50 units further along z per step and later ones 50 less. With
+				// index 2, Car1 goes to posVec.z + 50 and Car4 to posVec.z - 100.
+				iTween.MoveTo(_Gameobject, iTween.Hash("islocal",true,"z",posVec.z + (selecetIndex - i) * 50,"y",posVec.y,"x",posVec.x,"time",1.5f));
+			} else if (i > selecetIndex) {
+				iTween.MoveTo(_Gameobject, iTween.Hash("islocal",true,"z",posVec.z - (i - selecetIndex) * 50,"y",posVec.y,"x",posVec.x,"time",1.5f));
+			}
+		}
+	}	
+	
+}
