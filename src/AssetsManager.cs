@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 using System.Xml;
 
 public class AssetsManager : MonoBehaviour {
@@ -21,6 +22,63 @@ public class AssetsManager : MonoBehaviour {
 			return false;
 		else
 			return car.unLock;
+	}
+
+	/// <summary>
+	/// Loads Config.xml once into carData, indexed from 1 like CarShower.selecetIndex, and applies
+	/// the unlocks saved in PlayerPrefs.
+	/// </summary>
+	public static void getLocalConfig(){
+		if(isLoad)
+			return;
+		xml = new XmlDocument();
+		xml.Load(Application.dataPath + xmlPath + xmlName);
+		XmlNodeList cars = xml.SelectNodes("/config/car");
+		carData = new CarModel[cars.Count + 1];
+		for(int i = 1; i <= cars.Count; ++i){
+			XmlElement node = (XmlElement)cars[i - 1];
+			CarModel car = new CarModel();
+			car.carName = node.GetAttribute("name");
+			car.life = node.GetAttribute("life");
+			car.aSpeed = node.GetAttribute("aSpeed");
+			car.maxSpeed = node.GetAttribute("maxSpeed");
+			car.control = node.GetAttribute("control");
+			car.price = node.GetAttribute("price");
+			car.unLock = node.GetAttribute("unlock") == "true" || PlayerPrefs.GetInt("unlock" + i) == 1;
+			carData[i] = car;
+		}
+		isLoad = true;
+	}
+
+	/// <summary>
+	/// Returns the MAX_TOP_NUM best scores kept in PlayerPrefs, highest first and zero-filled. A
+	/// score above 0 enters them first and is saved as the last score.
+	/// </summary>
+	public static List<int> checkTop(int score){
+		List<int> top = new List<int>();
+		for(int i = 0; i < MAX_TOP_NUM; ++i){
+			top.Add(PlayerPrefs.GetInt("top" + i));
+		}
+		if(score > 0){
+			top.Add(score);
+			top.Sort();
+			top.Reverse();
+			top.RemoveAt(MAX_TOP_NUM);
+			for(int i = 0; i < MAX_TOP_NUM; ++i){
+				PlayerPrefs.SetInt("top" + i, top[i]);
+			}
+			PlayerPrefs.SetInt("lastScore", score);
+		}
+		return top;
+	}
+
+	/// <summary>
+	/// Unlocks the car on show, keeps that in PlayerPrefs and refreshes the select screen.
+	/// </summary>
+	public static void unlockCar(){
+		carData[CarShower.selecetIndex].unLock = true;
+		PlayerPrefs.SetInt("unlock" + CarShower.selecetIndex, 1);
+		SelectCarUI.instance.changeSelect();
 	}
 }
 

@@ -72,7 +72,7 @@ public class Pause : MonoBehaviour {
 		// Coins are woken first, then game over is raised if no lives remain.
 		if (Player.life <= 0) {
 			MainGameUI.instance.gameOver();
-			GameConfig.checkTop((int)Player.getCurScore());
+			AssetsManager.checkTop((int)Player.getCurScore());
 		}
 	}
 }

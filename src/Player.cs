@@ -311,7 +311,7 @@ public class Player : MonoBehaviour {
 	}
 	
 	public static int getHighScore() {
-		var Score = GameConfig.checkTop(0);
+		var Score = AssetsManager.checkTop(0);
 		return Score[0];
 	}
 	

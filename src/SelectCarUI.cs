@@ -48,7 +48,7 @@ public class SelectCarUI : MonoBehaviour {
 	void onBuyClick(){
 		if(Player.gameState != Constant.State_Select) return;
 		if(checkCoins()){
-			GameConfig.unlockCar();
+			AssetsManager.unlockCar();
 		}else{
 			Debug.Log("BuyCar_falt");
 		}

@@ -17,7 +17,7 @@ public class StartUI : MonoBehaviour {
     private void Awake()
     {
         _self = this;
-        GameConfig.getLocalConfig();
+        AssetsManager.getLocalConfig();
         Adunion4Unity.Instance.showInterstitialAd("gamestart");
         Adunion4Unity.Instance.showBannerAd(7);
 

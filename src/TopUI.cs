@@ -15,7 +15,7 @@ public class TopUI : MonoBehaviour {
 	private void setData(){
 		// The loop reads three entries, so checkTop must return at least three scores or the list
 		// index throws.
-		list = GameConfig.checkTop(0);
+		list = AssetsManager.checkTop(0);
 		
 		for(int i=0; i<3; ++i){
 			labels[i].text = list[i]+"";
