@@ -309,6 +309,10 @@ public class MainGameUI : MonoBehaviour
 		}
 		void Update ()
 		{
+				// Escape is also Android's back key.
+				if (Input.GetKeyDown (KeyCode.Escape)) {
+						onEscClick ();
+				}
 				if (Player.gameState == Constant.State_Normal && !Player.isSleep) {
 						showTime ();
 						// Once any touch is seen, isTips stays true for the life of this component

@@ -324,6 +324,18 @@ public class Player : MonoBehaviour {
 	}
 	
 	/// <summary>
+	/// A crash into a traffic car or the police costs one life, except while the car blinks after
+	/// a crash or a boost or ghost power-up protects it. Pause.End ends the game at no lives.
+	/// </summary>
+	void OnTriggerEnter(Collider other) {
+		if ((other.tag == "Enemy" || other.tag == "Police") && gameState == Constant.State_Normal
+			&& !invincible && !powerup_invincible && !powerup_invisible) {
+			life--;
+			Pause.Begin();
+		}
+	}
+	
+	/// <summary>
 	/// Each power-up ends once its own timer passes 15 s. The timers are zeroed only in Pause.Begin
 	/// and resetGame.
 	/// </summary>
