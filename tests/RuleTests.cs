@@ -1,0 +1,32 @@
+using Xunit;
+
+/// <summary>The rules under the saved data, run in this process through the game's own code.</summary>
+public class RuleTests {
+	public RuleTests() { Play.Saved(); }
+
+	[Fact]
+	public void TopListKeepsTheFiveBestHighestFirstAndTheLastScore() {
+		Assert.Equal(new[] { 0, 0, 0, 0, 0 }, AssetsManager.checkTop(0));
+		foreach (int score in new[] { 300, 100, 500, 200, 400 }) AssetsManager.checkTop(score);
+		Assert.Equal(new[] { 500, 400, 300, 200, 100 }, AssetsManager.checkTop(50));
+		Assert.Equal(new[] { 600, 500, 400, 300, 200 }, AssetsManager.checkTop(600));
+		AssetsManager.checkTop(0);
+		Assert.Contains("lastScore=600", Play.Prefs);
+	}
+
+	[Fact]
+	public void ConfigLoadsTheCarsAndASavedUnlockSurvivesANewLoad() {
+		AssetsManager.isLoad = false;
+		AssetsManager.getLocalConfig();
+		Assert.Equal(4, AssetsManager.carData.Length);
+		Assert.Equal("Racer", AssetsManager.carData[2].carName);
+		Assert.Equal("300", AssetsManager.carData[2].price);
+		Assert.True(AssetsManager.carIsLock(1));
+		Assert.False(AssetsManager.carIsLock(2));
+		Play.Saved("unlock2=1");
+		AssetsManager.isLoad = false;
+		AssetsManager.getLocalConfig();
+		Assert.True(AssetsManager.carIsLock(2));
+		Assert.False(AssetsManager.carIsLock(3));
+	}
+}
