@@ -263,6 +263,10 @@ public static class Levels {
 		scene.Rank_3 = Slide(top.labels[2]);
 		scene.Rank_4 = Slide(top.lastLabel);
 		O("onRankBackClick", rank);
+		// Shown by SetActiveRecursively(true) when they are first needed.
+		pause.SetActiveRecursively(false);
+		over.SetActiveRecursively(false);
+		rank.SetActiveRecursively(false);
 	}
 
 	static GameObject Road(string name) {

@@ -102,7 +102,7 @@ public class MainGameUI : MonoBehaviour
 				} else if (Player.NextState == Constant.State_Select) {
 						SelectClick ();
 				} else if (Player.NextState == Constant.State_Score) {
-						// The pause panel stays active under the rank list, and onRankBackClick
+						// The pause background stays active under the rank list, and onRankBackClick
 						// relies on that.
 						Scene_2._self.inRank ();
 						rankListPanel.SetActiveRecursively (true);
@@ -189,9 +189,9 @@ public class MainGameUI : MonoBehaviour
 						return;
 				}
 				Player.gameState = Constant.State_Wait;
-				// The pause or game-over panel is still active under the rank list, and that picks
-				// the screen to return to.
-				if (instance.pausePanel.active) {
+				// The pause or game-over background is still active under the rank list, and that
+				// picks the screen to return to.
+				if (instance.pauseBG.active) {
 						Player.NextState = Constant.State_Pause;
 				} else if (instance.gameOverPanel.active) {
 						Player.NextState = Constant.State_Gameover;
@@ -202,7 +202,7 @@ public class MainGameUI : MonoBehaviour
 		{
 				rankListPanel.transform.localPosition = Vector3.left * 100000;
 				rankBG.active = false;
-				if (instance.pausePanel.active) {
+				if (instance.pauseBG.active) {
 						Scene_2._self.inPause ();
 				} else if (instance.gameOverPanel.active) {
 						Scene_2._self.inOver ();
