@@ -70,4 +70,26 @@ public class RaceRuleTests {
 		Frames(70);
 		Assert.False(Player.powerup_invincible);
 	}
+
+	[Fact]
+	public void ThePassedTrafficIsLaidAheadAgain() {
+		Transform player = StartRace();
+		Transform car = GameObject.Find("Traffic(Clone)").transform;
+		car.position = player.position - new Vector3(0, 0, 150);
+		Frames(1);
+		Assert.True(car.position.z > player.position.z + 1000);
+	}
+
+	[Fact]
+	public void TheMagnetPullsInACoinOutOfReachAhead() {
+		Transform player = StartRace();
+		Transform coin = GameObject.Find("coin1").transform;
+		coin.position = player.position + new Vector3(20, 5, 150);
+		Frames(20);
+		Assert.Equal(0, Player.coins);
+		Player.powerup_megnet = true;
+		coin.position = player.position + new Vector3(20, 5, 150);
+		Frames(20);
+		Assert.Equal(1, Player.coins);
+	}
 }
