@@ -234,7 +234,7 @@ namespace UnityEngine {
 		/// <summary>Each builds a level's objects, as Unity would load the scene.</summary>
 		public static readonly Dictionary<int, Action> levels = new Dictionary<int, Action>();
 		public static bool quit;
-		public static int frame;
+		internal static int frame;
 		internal static readonly List<GameObject> scene = new List<GameObject>();
 		internal static readonly List<Object> doomed = new List<Object>();
 		internal static readonly List<Routine> coroutines = new List<Routine>();
