@@ -119,6 +119,14 @@ public class RaceTests {
 	}
 
 	[Fact]
+	public void RankListBackReturnsToGameOverAlsoAfterAnEarlierPause() {
+		string screen = Play.Screens(Play.Run(Play.Race + "; click onPauseClick; run 40; click onResumeClick; run 40; run 3000 UpArrow;"
+			+ " click onScoreClick; run 60; click onRankBackClick; run 60; show"))[0];
+		Assert.Contains("finalScore: ", screen);
+		Assert.Contains("onAgainClick", screen);
+	}
+
+	[Fact]
 	public void PauseAndResumeByButtonAndEscapeThenRankListMainAndSelectFromPause() {
 		string[] screens = Play.Screens(Play.Run(Play.Race + "; click onPauseClick; run 40; show; click onResumeClick; run 40; show;"
 			+ " run 1 Escape; run 40; show; run 1 Escape; run 40; show; click onPauseClick; run 40; click onScoreClick; run 60; show;"
