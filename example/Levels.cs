@@ -84,23 +84,23 @@ public static class Levels {
 		start.scorePanel.SetActiveRecursively(false);
 
 		GameObject panel = start.selectPanel = O("selectPanel", ui);
-		scene.Select_back = Slide(O("onSelectBackClick", panel).transform, null, null, null, true);
+		scene.Select_back = Slide(O("onSelectBackClick", panel).transform, playing: true);
 		scene.Select_playBuy = Slide(O("playBuy", panel).transform, ui, "PlayClick", "SelectOver", true);
 		select.Play_Button = O("onSelectPlayClick", scene.Select_playBuy);
 		select.Buy_Button = O("onBuyClick", scene.Select_playBuy);
 		select._OWN = O("owned", scene.Select_playBuy);
 		select.Price_label = Label("price", scene.Select_playBuy);
-		select.ACC_label = Bar("accBar", scene.Select_acc = Slide(O("acc", panel).transform, null, null, null, true));
-		select.SPD_label = Bar("speedBar", scene.Select_spd = Slide(O("speed", panel).transform, null, null, null, true));
-		select.LIFE_label = Bar("lifeBar", scene.Select_life = Slide(O("life", panel).transform, null, null, null, true));
-		select.CTRL_label = Bar("controlBar", scene.Select_ctrl = Slide(O("control", panel).transform, null, null, null, true));
-		select.CoinNum_label = Label("bankedCoins", scene.Select_coin = Slide(O("coins", panel).transform, null, null, null, true));
-		scene.Select_lock = Slide(O("lockBox", panel).transform, null, null, null, true);
+		select.ACC_label = Bar("accBar", scene.Select_acc = Slide(O("acc", panel).transform, playing: true));
+		select.SPD_label = Bar("speedBar", scene.Select_spd = Slide(O("speed", panel).transform, playing: true));
+		select.LIFE_label = Bar("lifeBar", scene.Select_life = Slide(O("life", panel).transform, playing: true));
+		select.CTRL_label = Bar("controlBar", scene.Select_ctrl = Slide(O("control", panel).transform, playing: true));
+		select.CoinNum_label = Label("bankedCoins", scene.Select_coin = Slide(O("coins", panel).transform, playing: true));
+		scene.Select_lock = Slide(O("lockBox", panel).transform, playing: true);
 		select.Lock = O("lock", scene.Select_lock);
 		select.locks = new[] { O("lock1", scene.Select_lock), O("lock2", scene.Select_lock), O("lock3", scene.Select_lock) };
 		select.names = new[] { O("carName1", scene.Select_lock), O("carName2", scene.Select_lock), O("carName3", scene.Select_lock) };
-		scene.Select_next = Slide(O("onNextClick", panel).transform, null, null, null, true);
-		scene.Select_prev = Slide(O("onPrevClick", panel).transform, null, null, null, true);
+		scene.Select_next = Slide(O("onNextClick", panel).transform, playing: true);
+		scene.Select_prev = Slide(O("onPrevClick", panel).transform, playing: true);
 		panel.SetActiveRecursively(false);
 
 		GameObject shower = O("CarShower");
