@@ -100,7 +100,7 @@ public class CarShower : MonoBehaviour {
 				continue;
 			}
 			if (i == selecetIndex) {
-				iTween.MoveTo(_Gameobject, iTween.Hash("z",posVec.z,"y",posVec.y,"x",posVec.x,"time",1.5f));
+				iTween.MoveTo(_Gameobject, iTween.Hash("islocal",true,"z",posVec.z,"y",posVec.y,"x",posVec.x,"time",1.5f));
 			} else if (i < selecetIndex) {
 				// Earlier cars sit 50 units further along z per step and later ones 50 less. With
 				// index 2, Car1 goes to posVec.z + 50 and Car4 to posVec.z - 100.

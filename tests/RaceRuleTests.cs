@@ -4,9 +4,9 @@ using Xunit;
 /// <summary>The crash and power-up rules, in this process: the host's levels run frame by frame,
 /// with the tests putting a car or an item where the player is.</summary>
 public class RaceRuleTests {
-	static void Frames(int count) { for (int i = 0; i < count; i++) Engine.Frame(); }
+	internal static void Frames(int count) { for (int i = 0; i < count; i++) Engine.Frame(); }
 
-	static void Click(string handler) => GameObject.Find("UI").SendMessage(handler);
+	internal static void Click(string handler) => GameObject.Find("UI").SendMessage(handler);
 
 	static Transform StartRace() {
 		Play.Saved();

@@ -1,6 +1,7 @@
+using UnityEngine;
 using Xunit;
 
-/// <summary>The rules under the saved data, run in this process through the game's own code.</summary>
+/// <summary>The rules under the saved data and the showroom, run in this process through the game's own code.</summary>
 public class RuleTests {
 	public RuleTests() { Play.Saved(); }
 
@@ -28,5 +29,21 @@ public class RuleTests {
 		AssetsManager.getLocalConfig();
 		Assert.True(AssetsManager.carIsLock(2));
 		Assert.False(AssetsManager.carIsLock(3));
+	}
+
+	[Fact]
+	public void TheShownCarSlidesToTheShowroomSpotAndIdlesWhereverTheShowerStands() {
+		Engine.levels[0] = Levels.Menu;
+		Player.gameState = Constant.State_Main;
+		Engine.LoadLevel(0);
+		Transform shower = GameObject.Find("CarShower").transform;
+		shower.position = new Vector3(0, 0, 100);
+		RaceRuleTests.Click("onPlayClick");
+		RaceRuleTests.Frames(40);
+		RaceRuleTests.Click("onNextClick");
+		RaceRuleTests.Frames(100);
+		Transform car = shower.FindChild("Car2");
+		Assert.True(car.localPosition == CarShower.posVec);
+		Assert.True(car.GetComponent<Animation>().enabled);
 	}
 }
