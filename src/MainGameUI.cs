@@ -393,21 +393,21 @@ public class MainGameUI : MonoBehaviour
 		}
 		/// <summary>
 		/// Timers in (0, 15] show the icon. It is hidden during (13, 14] and [11, 12), which makes
-		/// it blink. A nonzero timer outside that range hides the icon and is reset to 0.
+		/// it blink. In normal play a nonzero timer outside that range hides the icon and is reset to 0.
 		/// </summary>
 		public void showIcon ()
 		{
 				float yinshenTime = 0;
 				float xitieTime = 0;
 				float jiasuTime = 0;
-				// Outside normal play the local times stay 0, so any nonzero timer takes the reset
-				// branch below.
+				// Outside normal play the local times stay 0, so the icons and timers are left as
+				// they are until play resumes.
 				if (Player.gameState == Constant.State_Normal) {
 						yinshenTime = Player.powerupTime_yinshen;
 						xitieTime = Player.powerupTime_xitie;
 						jiasuTime = Player.powerupTime_jiasu;	
 				}
-				if (Player.powerupTime_yinshen != 0) {
+				if (yinshenTime != 0) {
 						if (yinshenTime > 0 && yinshenTime <= 15) {
 								if ((yinshenTime > 14 && yinshenTime <= 15) || (yinshenTime >= 12 && yinshenTime <= 13) || (yinshenTime >= 0 && yinshenTime < 11)) {
 										itemIcon1.SetActiveRecursively (true);
@@ -419,7 +419,7 @@ public class MainGameUI : MonoBehaviour
 								Player.powerupTime_yinshen = 0;
 						}
 				}
-				if (Player.powerupTime_xitie != 0) {
+				if (xitieTime != 0) {
 						if (xitieTime > 0 && xitieTime <= 15) {
 								if ((xitieTime > 14 && xitieTime <= 15) || (xitieTime >= 12 && xitieTime <= 13) || (xitieTime >= 0 && xitieTime < 11)) {
 										itemIcon2.SetActiveRecursively (true);
@@ -431,7 +431,7 @@ public class MainGameUI : MonoBehaviour
 								Player.powerupTime_xitie = 0;
 						}
 				}
-				if (Player.powerupTime_jiasu != 0) {
+				if (jiasuTime != 0) {
 						if (jiasuTime > 0 && jiasuTime <= 15) {
 								if ((jiasuTime > 14 && jiasuTime <= 15) || (jiasuTime >= 12 && jiasuTime <= 13) || (jiasuTime >= 0 && jiasuTime < 11)) {
 										itemIcon3.SetActiveRecursively (true);

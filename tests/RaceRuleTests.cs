@@ -58,14 +58,19 @@ public class RaceRuleTests {
 	}
 
 	[Fact]
-	public void APowerUpEndsAfterFifteenSeconds() {
+	public void APowerUpEndsAfterFifteenSecondsOfRacingAlsoWithAPauseBetween() {
 		Transform player = StartRace();
 		GameObject boost = (GameObject)UnityEngine.Object.Instantiate(GameObject.Find("ItemManager").GetComponent<ItemManager>().Jiasu);
 		Frames(1);
 		boost.transform.position = player.position;
 		Frames(1);
 		Assert.True(Player.powerup_invincible);
-		Frames(14 * 60);
+		Frames(5 * 60);
+		Click("onPauseClick");
+		Frames(40);
+		Click("onResumeClick");
+		Frames(40);
+		Frames(9 * 60);
 		Assert.True(Player.powerup_invincible);
 		Frames(70);
 		Assert.False(Player.powerup_invincible);
