@@ -37,6 +37,7 @@ public class GoldSprite : MonoBehaviour {
 		if(_color.a>=1)
 			alphaNum=-1;
 		_color.a+=0.03f*alphaNum;
+		guiTexture.color=_color;
 		
 		float dis=Vector2.Distance(vA,vB);
 		// Removed once within 5 pixels of the target.
