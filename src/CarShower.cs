@@ -36,7 +36,7 @@ public class CarShower : MonoBehaviour {
 				oldLocal.x = Input.GetTouch(0).position.x;
 				oldLocal.y = Input.GetTouch(0).position.y;
 				teached = true;
-			} else if (Input.GetTouch(0).phase == TouchPhase.Ended) {
+			} else if (Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled) {
 				teached = false;
 			}
 		}
