@@ -150,7 +150,7 @@ public class MainGameUI : MonoBehaviour
 		void SelectClick ()
 		{
 				// Coins are saved only when leaving from game over, not from pause.
-				if (gameOverPanel.active) {
+				if (gameOverBG.active) {
 						Player.savePlayerCoin ();
 				}
 				Player.gameState = Constant.State_Select;
@@ -167,7 +167,7 @@ public class MainGameUI : MonoBehaviour
 				} else if (gameOverBG.active) {
 						Scene_2._self.outOver ();
 				}
-				if (gameOverPanel.active) {
+				if (gameOverBG.active) {
 						Player.savePlayerCoin ();
 				}
 				Player.gameState = Constant.State_Wait;
