@@ -342,6 +342,7 @@ public class Player : MonoBehaviour {
 	public void powerupControl() {
 		if (powerup_invisible && powerupTime_yinshen > 15 && powerupTime_yinshen != 0) {
 				powerup_invisible = false;
+				getSelectedCar().transform.FindChild("car").gameObject.renderer.material.shader = Shader.Find("Unlit/Texture");
 		}
 		
 		if (powerup_megnet && powerupTime_xitie > 15 && powerupTime_xitie != 0) {

@@ -72,12 +72,13 @@ public class RaceTests {
 		float[][] item = Play.Where(first, names[kind] + "(Clone)");
 		Assert.True(item.Length == 1 || item[1][2] > Play.Where(first, "Player")[0][2]);
 
-		string output = Play.Run(Play.Race + "; run 700 UpArrow; " + Steer(item[0][0]) + "; run 150 UpArrow; show; where car; run 540 UpArrow; show; run 420 UpArrow; show");
+		string output = Play.Run(Play.Race + "; run 700 UpArrow; " + Steer(item[0][0]) + "; run 150 UpArrow; show; where car; run 540 UpArrow; show; run 420 UpArrow; show; where car");
 		string[] screens = Play.Screens(output);
 		Assert.Contains(icons[kind], screens[0]);
 		Assert.Contains(icons[kind], screens[1]);
 		Assert.DoesNotContain(icons[kind], screens[2]);
 		if (names[kind] == "Yinshen") Assert.Contains("shader Particles/Additive", Play.Lines(output, "car ")[0]);
+		Assert.DoesNotContain("shader Particles/Additive", Play.Lines(output, "car ")[1]);
 	}
 
 	[Fact]
