@@ -13,9 +13,9 @@ public class AssetsManager : MonoBehaviour {
 	public static XmlDocument xml;
 
 	/// <summary>
-	/// Despite the name, this returns true when the car is unlocked; a null entry counts as locked.
+	/// A null entry counts as locked.
 	/// </summary>
-	public static bool carIsLock(int index){
+	public static bool carIsUnlocked(int index){
 		CarModel car = AssetsManager.carData[index];
 
 		if(car == null)

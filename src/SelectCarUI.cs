@@ -97,17 +97,17 @@ public class SelectCarUI : MonoBehaviour {
 		//Own Coin
 		CoinNum_label.text = PlayerPrefs.GetInt("coins")+"";
 		//Price
-		Price_label.text = AssetsManager.carIsLock(CarShower.selecetIndex)?"":""+carInfo.price;
+		Price_label.text = AssetsManager.carIsUnlocked(CarShower.selecetIndex)?"":""+carInfo.price;
 		//have this car
-		_OWN.active = AssetsManager.carIsLock(CarShower.selecetIndex);
+		_OWN.active = AssetsManager.carIsUnlocked(CarShower.selecetIndex);
 		//Update
 		for(int i=1; i <= 3; ++i){
 			if(i == CarShower.selecetIndex){
-				Play_Button.SetActiveRecursively(AssetsManager.carIsLock(i));
-				Buy_Button.SetActiveRecursively(!AssetsManager.carIsLock(i));
+				Play_Button.SetActiveRecursively(AssetsManager.carIsUnlocked(i));
+				Buy_Button.SetActiveRecursively(!AssetsManager.carIsUnlocked(i));
 				names[i-1].SetActiveRecursively(true);
-				locks[i-1].SetActiveRecursively(!AssetsManager.carIsLock(i));
-				Lock.SetActiveRecursively(!AssetsManager.carIsLock(i));
+				locks[i-1].SetActiveRecursively(!AssetsManager.carIsUnlocked(i));
+				Lock.SetActiveRecursively(!AssetsManager.carIsUnlocked(i));
 			}else{
 				names[i-1].SetActiveRecursively(false);
 				locks[i-1].SetActiveRecursively(false);

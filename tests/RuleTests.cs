@@ -22,13 +22,13 @@ public class RuleTests {
 		Assert.Equal(4, AssetsManager.carData.Length);
 		Assert.Equal("Racer", AssetsManager.carData[2].carName);
 		Assert.Equal("300", AssetsManager.carData[2].price);
-		Assert.True(AssetsManager.carIsLock(1));
-		Assert.False(AssetsManager.carIsLock(2));
+		Assert.True(AssetsManager.carIsUnlocked(1));
+		Assert.False(AssetsManager.carIsUnlocked(2));
 		Play.Saved("unlock2=1");
 		AssetsManager.isLoad = false;
 		AssetsManager.getLocalConfig();
-		Assert.True(AssetsManager.carIsLock(2));
-		Assert.False(AssetsManager.carIsLock(3));
+		Assert.True(AssetsManager.carIsUnlocked(2));
+		Assert.False(AssetsManager.carIsUnlocked(3));
 	}
 
 	[Fact]
