@@ -25,7 +25,7 @@ public class AssetsManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Loads Config.xml once into carData, indexed from 1 like CarShower.selecetIndex, and applies
+	/// Loads Config.xml once into carData, indexed from 1 like CarShower.selectedIndex, and applies
 	/// the unlocks saved in PlayerPrefs.
 	/// </summary>
 	public static void getLocalConfig(){
@@ -76,8 +76,8 @@ public class AssetsManager : MonoBehaviour {
 	/// Unlocks the car on show, keeps that in PlayerPrefs and refreshes the select screen.
 	/// </summary>
 	public static void unlockCar(){
-		carData[CarShower.selecetIndex].unLock = true;
-		PlayerPrefs.SetInt("unlock" + CarShower.selecetIndex, 1);
+		carData[CarShower.selectedIndex].unLock = true;
+		PlayerPrefs.SetInt("unlock" + CarShower.selectedIndex, 1);
 		SelectCarUI.instance.changeSelect();
 	}
 }

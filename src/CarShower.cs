@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CarShower : MonoBehaviour {
 	public static CarShower instance = null;
-	public static int selecetIndex = 1;
+	public static int selectedIndex = 1;
 	private Vector2 oldLocal = new Vector2();
 	private bool teached = false;
 	private GameObject _selectObject;
@@ -60,38 +60,38 @@ public class CarShower : MonoBehaviour {
 	{
 		// Indices are 1-based to match children named Car1 to CarN. At either end the index is
 		// clamped and no car moves.
-		selecetIndex += 1;//if select is last then don't do
-		if (selecetIndex > MAX_CARS) {
-			selecetIndex = MAX_CARS;
+		selectedIndex += 1;//if select is last then don't do
+		if (selectedIndex > MAX_CARS) {
+			selectedIndex = MAX_CARS;
 			return;
 		}
-		transform.FindChild("Car" + (selecetIndex - 1)).GetComponent<Animation>().enabled = false;
+		transform.FindChild("Car" + (selectedIndex - 1)).GetComponent<Animation>().enabled = false;
 		tweenCar();
 		Debug.Log("nextCar");
 	}
 	
 	public void prevCar()
 	{
-		selecetIndex -= 1;//if select is first then don't do
-		if (selecetIndex < 1) {
-			selecetIndex = 1;
+		selectedIndex -= 1;//if select is first then don't do
+		if (selectedIndex < 1) {
+			selectedIndex = 1;
 			return;
 		}
-		transform.FindChild("Car" + (selecetIndex + 1)).GetComponent<Animation>().enabled = false;
+		transform.FindChild("Car" + (selectedIndex + 1)).GetComponent<Animation>().enabled = false;
 		tweenCar();
 		Debug.Log("prevCar");
 	}
 	public void tweenCar()
 	{
-		Debug.Log("selecetIndex :" + selecetIndex);
+		Debug.Log("selectedIndex :" + selectedIndex);
 		GameObject _CarShower = gameObject;
 		int childs = _CarShower.transform.childCount;
 		GameObject _Gameobject = null;
-		if (selecetIndex > childs) {
-			selecetIndex = childs;
+		if (selectedIndex > childs) {
+			selectedIndex = childs;
 		}
-		if (selecetIndex < 1) {
-			selecetIndex = 1;
+		if (selectedIndex < 1) {
+			selectedIndex = 1;
 		}
 		for (int i = 1; i < childs + 1; i++)
 		{	
@@ -99,14 +99,14 @@ public class CarShower : MonoBehaviour {
 			if (_Gameobject == null) {
 				continue;
 			}
-			if (i == selecetIndex) {
+			if (i == selectedIndex) {
 				iTween.MoveTo(_Gameobject, iTween.Hash("islocal",true,"z",posVec.z,"y",posVec.y,"x",posVec.x,"time",1.5f));
-			} else if (i < selecetIndex) {
+			} else if (i < selectedIndex) {
 				// Earlier cars sit 50 units further along z per step and later ones 50 less. With
 				// index 2, Car1 goes to posVec.z + 50 and Car4 to posVec.z - 100.
-				iTween.MoveTo(_Gameobject, iTween.Hash("islocal",true,"z",posVec.z + (selecetIndex - i) * 50,"y",posVec.y,"x",posVec.x,"time",1.5f));
-			} else if (i > selecetIndex) {
-				iTween.MoveTo(_Gameobject, iTween.Hash("islocal",true,"z",posVec.z - (i - selecetIndex) * 50,"y",posVec.y,"x",posVec.x,"time",1.5f));
+				iTween.MoveTo(_Gameobject, iTween.Hash("islocal",true,"z",posVec.z + (selectedIndex - i) * 50,"y",posVec.y,"x",posVec.x,"time",1.5f));
+			} else if (i > selectedIndex) {
+				iTween.MoveTo(_Gameobject, iTween.Hash("islocal",true,"z",posVec.z - (i - selectedIndex) * 50,"y",posVec.y,"x",posVec.x,"time",1.5f));
 			}
 		}
 	}	

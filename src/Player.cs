@@ -70,7 +70,7 @@ public class Player : MonoBehaviour {
 	
 	public IEnumerator initPlayer() {
 		GameObject car = transform.FindChild("car").gameObject;
-		selectedCar = GameObject.Find("PlayCars").transform.FindChild("Car" +(CarShower.selecetIndex)).gameObject;
+		selectedCar = GameObject.Find("PlayCars").transform.FindChild("Car" +(CarShower.selectedIndex)).gameObject;
 		
 		selectedCar.transform.parent = transform;
 		selectedCar.transform.localPosition = car.transform.localPosition;
@@ -78,13 +78,13 @@ public class Player : MonoBehaviour {
 		selectedCar.tag = Constant.Player;
 		transform.FindChild("car").gameObject.SetActiveRecursively(false);
 		
-		carData = AssetsManager.carData[CarShower.selecetIndex];
+		carData = AssetsManager.carData[CarShower.selectedIndex];
 		maxSpeed = speedArr[int.Parse(carData.maxSpeed)];
 		aSpeed = int.Parse(carData.aSpeed);
 		control = int.Parse(carData.control);
 		
 		for (int i = 1; i <=CarNum; i++) {
-			if (i != CarShower.selecetIndex) {
+			if (i != CarShower.selectedIndex) {
 				Destroy(GameObject.Find("Car" + i));
 			}
 		}

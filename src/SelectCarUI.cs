@@ -28,7 +28,7 @@ public class SelectCarUI : MonoBehaviour {
 	public void UpdateShow(){
 		Debug.Log ("22222222222");
 		// Showing the panel always starts at car 1, whatever was chosen before.
-		CarShower.selecetIndex = 1;
+		CarShower.selectedIndex = 1;
 		CarShower.instance.tweenCar();
 		changeSelect();
 	}
@@ -55,9 +55,9 @@ public class SelectCarUI : MonoBehaviour {
 	}
 
 	private bool checkCoins(){
-		// carData is indexed directly by selecetIndex, so an index outside the array throws here
+		// carData is indexed directly by selectedIndex, so an index outside the array throws here
 		// rather than returning false.
-		CarModel carInfo = AssetsManager.carData[CarShower.selecetIndex];
+		CarModel carInfo = AssetsManager.carData[CarShower.selectedIndex];
 
 		if(carInfo == null)
 			return false;
@@ -79,7 +79,7 @@ public class SelectCarUI : MonoBehaviour {
 		if(AssetsManager.carData == null)
 			return;
 		
-		CarModel carInfo = AssetsManager.carData[CarShower.selecetIndex];
+		CarModel carInfo = AssetsManager.carData[CarShower.selectedIndex];
 
 		if(carInfo == null)
 			return;
@@ -97,12 +97,12 @@ public class SelectCarUI : MonoBehaviour {
 		//Own Coin
 		CoinNum_label.text = PlayerPrefs.GetInt("coins")+"";
 		//Price
-		Price_label.text = AssetsManager.carIsUnlocked(CarShower.selecetIndex)?"":""+carInfo.price;
+		Price_label.text = AssetsManager.carIsUnlocked(CarShower.selectedIndex)?"":""+carInfo.price;
 		//have this car
-		_OWN.active = AssetsManager.carIsUnlocked(CarShower.selecetIndex);
+		_OWN.active = AssetsManager.carIsUnlocked(CarShower.selectedIndex);
 		//Update
 		for(int i=1; i <= 3; ++i){
-			if(i == CarShower.selecetIndex){
+			if(i == CarShower.selectedIndex){
 				Play_Button.SetActiveRecursively(AssetsManager.carIsUnlocked(i));
 				Buy_Button.SetActiveRecursively(!AssetsManager.carIsUnlocked(i));
 				names[i-1].SetActiveRecursively(true);

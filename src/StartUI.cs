@@ -47,8 +47,8 @@ public class StartUI : MonoBehaviour {
             selectPanel.SetActiveRecursively(false);
             // The shown car's animation is turned off before the index returns to the first car.
             // Car_Manager restarts the idle only on a car whose animation is off.
-            GameObject.Find("CarShower").transform.FindChild("Car" + CarShower.selecetIndex).GetComponent<Animation>().enabled = false;
-            CarShower.selecetIndex = 1;
+            GameObject.Find("CarShower").transform.FindChild("Car" + CarShower.selectedIndex).GetComponent<Animation>().enabled = false;
+            CarShower.selectedIndex = 1;
             CarShower.instance.tweenCar();
         }
     }
@@ -167,8 +167,8 @@ public class StartUI : MonoBehaviour {
 		Player.gameState = Constant.State_Main;
         selectPanel.SetActiveRecursively(false);
 		Scene_1._self.inSelect();
-		GameObject.Find("CarShower").transform.FindChild("Car" + CarShower.selecetIndex).GetComponent<Animation>().enabled = false;
-		CarShower.selecetIndex = 1;
+		GameObject.Find("CarShower").transform.FindChild("Car" + CarShower.selectedIndex).GetComponent<Animation>().enabled = false;
+		CarShower.selectedIndex = 1;
 		CarShower.instance.tweenCar();
 	}
 	private void onSelectPlayClick(){
