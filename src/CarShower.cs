@@ -4,7 +4,7 @@ public class CarShower : MonoBehaviour {
 	public static CarShower instance = null;
 	public static int selectedIndex = 1;
 	private Vector2 oldLocal = new Vector2();
-	private bool teached = false;
+	private bool touched = false;
 	private GameObject _selectObject;
 	private int MAX_CARS;
 	public static Vector3 posVec = new Vector3(-6.483214f,-17.84324f,-2.265468f);
@@ -18,12 +18,11 @@ public class CarShower : MonoBehaviour {
 
 	public void initCars()
 	{
-		GameObject _CarShower = gameObject;
-		int chidls = _CarShower.transform.childCount;
-		if (chidls < 1) {
+		int childs = transform.childCount;
+		if (childs < 1) {
 			return;
 		}
-		MAX_CARS = chidls;
+		MAX_CARS = childs;
 	}
 	
 	void Update()
@@ -35,22 +34,22 @@ public class CarShower : MonoBehaviour {
 			if (Input.GetTouch(0).phase == TouchPhase.Began) {
 				oldLocal.x = Input.GetTouch(0).position.x;
 				oldLocal.y = Input.GetTouch(0).position.y;
-				teached = true;
+				touched = true;
 			} else if (Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled) {
-				teached = false;
+				touched = false;
 			}
 		}
-		if (teached) {
-			// A drag of more than 100 pixels counts as one swipe, and clearing teached stops that
+		if (touched) {
+			// A drag of more than 100 pixels counts as one swipe, and clearing touched stops that
 			// drag from moving a second car. Dragging right shows the previous car.
 			if (Input.GetTouch(0).position.x - oldLocal.x > 100) {
 				oldLocal.x = Input.GetTouch(0).position.x;
-				teached = false;
+				touched = false;
 				prevCar();
 				SelectCarUI.instance.changeSelect();
 			} else if (oldLocal.x - Input.GetTouch(0).position.x > 100) {
 				oldLocal.x = Input.GetTouch(0).position.x;
-				teached = false;
+				touched = false;
 				nextCar();
 				SelectCarUI.instance.changeSelect();
 			}
@@ -84,9 +83,8 @@ public class CarShower : MonoBehaviour {
 	public void tweenCar()
 	{
 		Debug.Log("selectedIndex :" + selectedIndex);
-		GameObject _CarShower = gameObject;
-		int childs = _CarShower.transform.childCount;
-		GameObject _Gameobject = null;
+		int childs = transform.childCount;
+		GameObject car = null;
 		if (selectedIndex > childs) {
 			selectedIndex = childs;
 		}
@@ -95,18 +93,18 @@ public class CarShower : MonoBehaviour {
 		}
 		for (int i = 1; i < childs + 1; i++)
 		{	
-			_Gameobject = _CarShower.transform.FindChild("Car" + i).gameObject;
-			if (_Gameobject == null) {
+			car = transform.FindChild("Car" + i).gameObject;
+			if (car == null) {
 				continue;
 			}
 			if (i == selectedIndex) {
-				iTween.MoveTo(_Gameobject, iTween.Hash("islocal",true,"z",posVec.z,"y",posVec.y,"x",posVec.x,"time",1.5f));
+				iTween.MoveTo(car, iTween.Hash("islocal",true,"z",posVec.z,"y",posVec.y,"x",posVec.x,"time",1.5f));
 			} else if (i < selectedIndex) {
 				// Earlier cars sit 50 units further along z per step and later ones 50 less. With
 				// index 2, Car1 goes to posVec.z + 50 and Car4 to posVec.z - 100.
-				iTween.MoveTo(_Gameobject, iTween.Hash("islocal",true,"z",posVec.z + (selectedIndex - i) * 50,"y",posVec.y,"x",posVec.x,"time",1.5f));
+				iTween.MoveTo(car, iTween.Hash("islocal",true,"z",posVec.z + (selectedIndex - i) * 50,"y",posVec.y,"x",posVec.x,"time",1.5f));
 			} else if (i > selectedIndex) {
-				iTween.MoveTo(_Gameobject, iTween.Hash("islocal",true,"z",posVec.z - (i - selectedIndex) * 50,"y",posVec.y,"x",posVec.x,"time",1.5f));
+				iTween.MoveTo(car, iTween.Hash("islocal",true,"z",posVec.z - (i - selectedIndex) * 50,"y",posVec.y,"x",posVec.x,"time",1.5f));
 			}
 		}
 	}	
