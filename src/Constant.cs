@@ -17,7 +17,7 @@ public class Constant {
 	public static int state_Exit=8;
 	
 	public static int MaxSpeed=250;
-	public static int PLAYR_SPEED=150;
+	public static int PLAYER_SPEED=150;
 	
 	public static string ENGLISH="en/";
 	public static string CHINESE="zh/";

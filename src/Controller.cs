@@ -36,8 +36,8 @@ public class Controller : MonoBehaviour {
 			
 			SoundsManager.instance.Run_Sound();
 			// The base step is 150 * 0.03 = 4.5 units per frame, scaled by ratio and
-			// getTimeDelea(). At ratio 3 that gives 13.5.
-			float newZ = _transform.position.z + Constant.PLAYR_SPEED * 0.03f * Player.getRatio() * Player.getTimeDelea();
+			// getTimeFactor(). At ratio 3 that gives 13.5.
+			float newZ = _transform.position.z + Constant.PLAYER_SPEED * 0.03f * Player.getRatio() * Player.getTimeFactor();
 	        _transform.position = new Vector3(_transform.position.x, _transform.position.y, newZ );
 	
 			if(isPc)

@@ -45,14 +45,14 @@ public class ObjectFllow : MonoBehaviour {
 								_player.transform.position.z - 200);
 						}
 						if (Player.getRatio() < 0.8f) {
-							// Step grows with run time, because getTimeDelea runs from 1 up to 2.
-							float _z = _transform.position.z + Constant.PLAYR_SPEED * 1.25f * 0.02f * Player.getRatio() * Player.getTimeDelea();
+							// Step grows with run time, because getTimeFactor runs from 1 up to 2.
+							float _z = _transform.position.z + Constant.PLAYER_SPEED * 1.25f * 0.02f * Player.getRatio() * Player.getTimeFactor();
 							_transform.position = new Vector3(_transform.position.x, _transform.position.y, _z);
 						} else if((Player.getRatio() + 0.010f) > 1.015f) {
-							float _z2 = _transform.position.z + Constant.PLAYR_SPEED * 1.25f * 0.02f * Player.getTimeDelea();
+							float _z2 = _transform.position.z + Constant.PLAYER_SPEED * 1.25f * 0.02f * Player.getTimeFactor();
 							_transform.position = new Vector3(_transform.position.x, _transform.position.y, _z2);
 						} else {
-							float _z3 = _transform.position.z + Constant.PLAYR_SPEED * 1.65f * 0.02f * (Player.getRatio() + 0.020f) * Player.getTimeDelea();
+							float _z3 = _transform.position.z + Constant.PLAYER_SPEED * 1.65f * 0.02f * (Player.getRatio() + 0.020f) * Player.getTimeFactor();
 							_transform.position = new Vector3(_transform.position.x, _transform.position.y, _z3);
 						}
 						// Closes 5% of the x gap to the player each frame, so lane changes are

@@ -266,7 +266,7 @@ public class Player : MonoBehaviour {
 	}
 	
 	/// 플레이어가 실행 시간
-	public static float getTimeDelea() {
+	public static float getTimeFactor() {
 		// Clamped to 1..2. It stays 1 for the first 50 s and reaches 2 at 100 s.
 		float _return = time * 0.02f;
 		if (_return < 1) {
