@@ -96,7 +96,7 @@ public class MainGameUI : MonoBehaviour
 		public void OutPausePanel ()
 		{
 				if (Player.NextState == Constant.State_Normal) {
-						gameResurm ();
+						gameResume ();
 				} else if (Player.NextState == Constant.State_Main) {
 						MainClick ();
 				} else if (Player.NextState == Constant.State_Select) {
@@ -239,7 +239,7 @@ public class MainGameUI : MonoBehaviour
 				Player.gameState = Constant.State_Wait;
 				Player.NextState = Constant.State_Pause;
 				pausePanel.SetActiveRecursively (true);
-				pausePanel.transform.localPosition = new Vector3 (0, 0, 0);
+				pausePanel.transform.localPosition = Vector3.zero;
 				Scene_2._self.inPause ();
 		}
 		void gamePause ()
@@ -256,7 +256,7 @@ public class MainGameUI : MonoBehaviour
 				Scene_2._self.outPause ();
 		}
 
-		void gameResurm ()
+		void gameResume ()
 		{
 				pausePanel.transform.localPosition = Vector3.up * 100000;
 				pauseBG.active = false;
@@ -268,7 +268,7 @@ public class MainGameUI : MonoBehaviour
 				if (Player.gameState != Constant.State_Normal) {
 						return;
 				}
-				SoundsManager.isSoundPlay = SoundsManager.isSoundPlay == true ? false : true;
+				SoundsManager.isSoundPlay = !SoundsManager.isSoundPlay;
 				if (SoundsManager.isSoundPlay) {
 						music_on.active = true;
 						music_off.active = false;
@@ -324,16 +324,16 @@ public class MainGameUI : MonoBehaviour
 						// The gauge value is ratio times 100, plus jitter in [-1, 1] unless
 						// invincible. The fill is that value over 320. For example, a ratio of 1.6
 						// gives 160, a fill of 0.5 and the label "160".
-						float tmp = Player.getRatio () * 100 + (Player.invincible == true ? 0 : Random.Range (-1.0f, 1.0f));
-						float rat = tmp / 320f;
-						left_Fill.fillAmount = rat;
-						right_Fill.fillAmount = rat;
+						float gauge = Player.getRatio () * 100 + (Player.invincible ? 0 : Random.Range (-1.0f, 1.0f));
+						float fill = gauge / 320f;
+						left_Fill.fillAmount = fill;
+						right_Fill.fillAmount = fill;
 						setLife (Player.life);
 						score_label.text = Player.getCurScore ().ToString ();
 						time_label.text = str_time;
 						dis_label.text = Player.distance.ToString ();
 						coin_label.text = "x" + Player.coins;
-						speed_label.text = Mathf.Round(tmp).ToString ();
+						speed_label.text = Mathf.Round(gauge).ToString ();
 						music_on.active = SoundsManager.isSoundPlay;
 						music_off.active = !SoundsManager.isSoundPlay;
 				}
@@ -363,7 +363,7 @@ public class MainGameUI : MonoBehaviour
 				readyBG.active = true;
 				yield return new WaitForSeconds (4.5f);
 				mainGamePanel.SetActiveRecursively (true);
-				mainGamePanel.transform.localPosition = new Vector3 (0, 0, 0);
+				mainGamePanel.transform.localPosition = Vector3.zero;
 				itemIcon1.SetActiveRecursively (false);
 				itemIcon2.SetActiveRecursively (false);
 				itemIcon3.SetActiveRecursively (false);
@@ -383,7 +383,7 @@ public class MainGameUI : MonoBehaviour
 				Player.gameState = Constant.State_Wait;
 				Player.NextState = Constant.State_Gameover;
 				gameOverPanel.SetActiveRecursively (true);
-				gameOverPanel.transform.localPosition = new Vector3 (0, 0, 0);
+				gameOverPanel.transform.localPosition = Vector3.zero;
 				Scene_2._self.inOver ();
 		}
 		void OnGameOver ()
@@ -448,24 +448,24 @@ public class MainGameUI : MonoBehaviour
 		{
 				// Fractional seconds are dropped. For example, 3725 s becomes "01:02:05". Hours of
 				// 10 or more print without padding and can exceed two digits.
-				int minu = (int)Player.time;
+				int totalSeconds = (int)Player.time;
                 string hour = string.Empty;
-                if (minu / 3600 < 10) {
-						hour = "0" + minu / 3600;
+                if (totalSeconds / 3600 < 10) {
+						hour = "0" + totalSeconds / 3600;
                 } else {
-						hour = string.Empty + minu / 3600;
+						hour = string.Empty + totalSeconds / 3600;
                 }
                 string min = string.Empty;
-                if (minu / 60 % 60 < 10) {
-						min = "0" + minu / 60 % 60;
+                if (totalSeconds / 60 % 60 < 10) {
+						min = "0" + totalSeconds / 60 % 60;
                 } else {
-						min = string.Empty + minu / 60 % 60;
+						min = string.Empty + totalSeconds / 60 % 60;
                 }
                 string second = string.Empty;
-                if (minu % 60 < 10) {
-						second = "0" + minu % 60;
+                if (totalSeconds % 60 < 10) {
+						second = "0" + totalSeconds % 60;
                 } else {
-						second = string.Empty + minu % 60;
+						second = string.Empty + totalSeconds % 60;
                 }
                 str_time = hour + ":" + min + ":" + second;
         }
