@@ -102,7 +102,7 @@ public class Player : MonoBehaviour {
 		Camera.mainCamera.transform.position = new Vector3(Camera.mainCamera.transform.position.x,
 			Camera.mainCamera.transform.position.y, -60);
 		_player.transform.position = new Vector3(1, 0, -75);
-		_player.transform.rotation = Quaternion.Euler(0, 0, 0);
+		_player.transform.rotation = Quaternion.identity;
 		// Intro drive from z -75 to z 10 over 3 seconds.
 		iTween.MoveTo(_player, iTween.Hash("z", 10, "time", 3));
 		GameObject _police = GameObject.Find("Police");
@@ -166,16 +166,14 @@ public class Player : MonoBehaviour {
 				}
 			}
 			if (invincible) {
-				float _appbeatSpeed = 0.0f;
-				_appbeatSpeed = Time.time;
-				bool _renderCount = false;
+				bool _visible = false;
 				// Floor(t*80) steps 80 times a second. Every 8th step shows the car, so it flashes
 				// on 10 times a second for 1/80 s.
-				if (Mathf.Floor(_appbeatSpeed * 80) % 8 == 0) {
-					_renderCount = true;
+				if (Mathf.Floor(Time.time * 80) % 8 == 0) {
+					_visible = true;
 				}
 				if (isActive) {
-					transform.GetComponentInChildren<MeshRenderer>().enabled = _renderCount;
+					transform.GetComponentInChildren<MeshRenderer>().enabled = _visible;
 				}
 			} else {
 				if (isActive) {
@@ -191,15 +189,13 @@ public class Player : MonoBehaviour {
 	//隐身道具的特效
 	private void updatePowerup() {
 		if (powerup_invisible) {
-			float _appbeatSpeed = 0.0f;
-			_appbeatSpeed = Time.time;
-			bool _renderCount_2 = false;
+			bool _visible = false;
 			// Hidden on every 5th step of Floor(t*20): 4 times a second for 50 ms each.
-			if (!(Mathf.Floor(_appbeatSpeed * 20) % 5 == 0)) {
-				_renderCount_2  = true;
+			if (!(Mathf.Floor(Time.time * 20) % 5 == 0)) {
+				_visible = true;
 			}
 			if (isActive) {
-				transform.GetComponentInChildren<MeshRenderer>().enabled = _renderCount_2;
+				transform.GetComponentInChildren<MeshRenderer>().enabled = _visible;
 			}
 		}
 	}
@@ -284,9 +280,7 @@ public class Player : MonoBehaviour {
 	/// </summary>
 	/// <returns>The cur score.</returns>
 	public static float getCurScore() {
-		float _return = 0;
-		_return = coins + distance + items;
-		return _return;
+		return coins + distance + items;
 	}
 	
 	/// <summary>
@@ -311,8 +305,7 @@ public class Player : MonoBehaviour {
 	}
 	
 	public static int getHighScore() {
-		var Score = AssetsManager.checkTop(0);
-		return Score[0];
+		return AssetsManager.checkTop(0)[0];
 	}
 	
 	/// <summary>
