@@ -14,7 +14,7 @@ public class MegnetTrigger : MonoBehaviour {
 			Player.powerupTime_xitie=0;
 			ItemManager.ItemId=0;
 			Player.addItem(1);
-			Player.powerup_megnet=true;
+			Player.powerup_magnet=true;
             Destroy(gameObject);
 		}
 	}

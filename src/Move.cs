@@ -22,7 +22,7 @@ public class Move : MonoBehaviour {
 			return;
 		}
 		float ahead = _transform.position.z - _player.position.z;
-		if (Player.powerup_megnet && ahead > 0 && ahead < 300) {
+		if (Player.powerup_magnet && ahead > 0 && ahead < 300) {
 			_transform.position = Vector3.Lerp(_transform.position, _player.position, Time.deltaTime * 10);
 		}
 		// Coin 5 ends the row.

@@ -35,7 +35,7 @@ public class Pause : MonoBehaviour {
 		// The car restarts from standstill and ramps up again in updateRateByTime.
 		Player.ratio = 0;
 		
-		Player.powerup_megnet = false;
+		Player.powerup_magnet = false;
 		Player.powerup_invincible = false;
 		Player.powerup_invisible = false;
 		Player.powerupTime_xitie = 0;

@@ -38,7 +38,7 @@ public class Player : MonoBehaviour {
 	public static bool invincible = false;
 	public static float colliderTime = 0;
 	public static bool powerup_invincible = false;
-	public static bool powerup_megnet = false;
+	public static bool powerup_magnet = false;
 	public static bool powerup_invisible = false;
 	public static float powerupTime = 0;
 	public static float powerupTime_xitie = 0;
@@ -116,7 +116,7 @@ public class Player : MonoBehaviour {
 		coins = 0;
 		ItemManager.ItemId = 0;
 		powerup_invincible = false;
-		powerup_megnet = false;
+		powerup_magnet = false;
 		powerup_invisible = false;
 		powerup_invincible_tag = false;
 		powerupTime = 10;
@@ -143,7 +143,7 @@ public class Player : MonoBehaviour {
 				powerupTime_yinshen += Time.deltaTime;
 			}
 			
-			if (powerup_megnet) {
+			if (powerup_magnet) {
 				powerupTime_xitie += Time.deltaTime;
 			}
 			
@@ -338,8 +338,8 @@ public class Player : MonoBehaviour {
 				getSelectedCar().transform.FindChild("car").gameObject.renderer.material.shader = Shader.Find("Unlit/Texture");
 		}
 		
-		if (powerup_megnet && powerupTime_xitie > 15 && powerupTime_xitie != 0) {
-			powerup_megnet = false;
+		if (powerup_magnet && powerupTime_xitie > 15 && powerupTime_xitie != 0) {
+			powerup_magnet = false;
 		}
 		
 		if (powerup_invincible && powerupTime_jiasu > 15 && powerupTime_jiasu != 0) {

@@ -92,7 +92,7 @@ public class RaceRuleTests {
 		coin.position = player.position + new Vector3(20, 5, 150);
 		Frames(20);
 		Assert.Equal(0, Player.coins);
-		Player.powerup_megnet = true;
+		Player.powerup_magnet = true;
 		coin.position = player.position + new Vector3(20, 5, 150);
 		Frames(20);
 		Assert.Equal(1, Player.coins);
