@@ -127,14 +127,14 @@ public class Controller : MonoBehaviour {
 		if(dis>0.3f)
 			dis=0.3f;
 				
-		_transform.Rotate(0,(dis-_transform.rotation.y)*1 , 0);
+		_transform.Rotate(0,dis-_transform.rotation.y, 0);
 		_transform.Translate(new Vector3(dis*5, 0, 0) );
 		// The road edge is x = ±32. Past it the car is clamped, yaw eases straight, and ratio
 		// drops 0.015 without aSpeed scaling.
 		if(_transform.position.x>32)
 		{
 			_transform.position=new Vector3(32,_transform.position.y,_transform.position.z);
-			_transform.rotation = Quaternion.Lerp(_transform.rotation,Quaternion.Euler(0,0,0), Time.deltaTime*5);
+			_transform.rotation = Quaternion.Lerp(_transform.rotation,Quaternion.identity, Time.deltaTime*5);
 			if(Player.ratio>1.015f)
 				Player.ratio-=0.015f ;
 		}
@@ -148,12 +148,12 @@ public class Controller : MonoBehaviour {
 		if(dis>0.3f)
 			dis=0.3f;
 		
-		_transform.Rotate(0,(-dis-_transform.rotation.y)*1 , 0);
+		_transform.Rotate(0,-dis-_transform.rotation.y, 0);
 		_transform.Translate(new Vector3(-dis*5, 0, 0) );
 		if(_transform.position.x<-32)
 		{
 			_transform.position=new Vector3(-32,_transform.position.y,_transform.position.z);
-			_transform.rotation = Quaternion.Lerp(_transform.rotation,Quaternion.Euler(0,0,0), Time.deltaTime*5);
+			_transform.rotation = Quaternion.Lerp(_transform.rotation,Quaternion.identity, Time.deltaTime*5);
 			if(Player.ratio>1.015f)
 				Player.ratio-=0.015f  ;
 		}
@@ -185,20 +185,20 @@ public class Controller : MonoBehaviour {
 		{
 			R_L();
 		}else
-			_transform.rotation=Quaternion.Lerp(_transform.rotation,Quaternion.Euler(0,0,0),Time.deltaTime*5);
+			_transform.rotation=Quaternion.Lerp(_transform.rotation,Quaternion.identity,Time.deltaTime*5);
 		
 		
 		if(_transform.position.x<-32)
 		{
 			_transform.position=new Vector3(-32,_transform.position.y,_transform.position.z);
-			_transform.rotation=Quaternion.Lerp(_transform.rotation,Quaternion.Euler(0,0,0),Time.deltaTime*5);
+			_transform.rotation=Quaternion.Lerp(_transform.rotation,Quaternion.identity,Time.deltaTime*5);
 			if(Player.ratio>1.015f)
 				Player.ratio-=0.015f ;
 		}
 		else if(_transform.position.x>32)
 		{
 			_transform.position=new Vector3(32,_transform.position.y,_transform.position.z);
-			_transform.rotation=Quaternion.Lerp(_transform.rotation,Quaternion.Euler(0,0,0),Time.deltaTime*5);
+			_transform.rotation=Quaternion.Lerp(_transform.rotation,Quaternion.identity,Time.deltaTime*5);
 			if(Player.ratio>1.015f)
 				Player.ratio-=0.015f ;
 		}
@@ -224,7 +224,7 @@ public class Controller : MonoBehaviour {
 			}
 			else if(_transform.position.x*_gravity>=0)
 			{
-				_transform.rotation=Quaternion.Lerp(_transform.rotation,Quaternion.Euler(0,0,0),Time.deltaTime*3);
+				_transform.rotation=Quaternion.Lerp(_transform.rotation,Quaternion.identity,Time.deltaTime*3);
 			}
 		}else if(_transform.position.x>-32 || _transform.position.x<32)
 		{
@@ -238,7 +238,7 @@ public class Controller : MonoBehaviour {
 				// instead of 4, one eighth of the sideways speed.
 				if(_gravity<=0)
 				{
-					_transform.rotation=Quaternion.Lerp(_transform.rotation,Quaternion.Euler(0,0,0),Time.deltaTime*3);
+					_transform.rotation=Quaternion.Lerp(_transform.rotation,Quaternion.identity,Time.deltaTime*3);
 					_transform.position+=_transform.right*roto*Time.deltaTime*0.5f;
 				}else if(_gravity>0){
 					
@@ -251,7 +251,7 @@ public class Controller : MonoBehaviour {
 			{
 				if(_gravity>=0)
 				{
-					_transform.rotation=Quaternion.Lerp(_transform.rotation,Quaternion.Euler(0,0,0),Time.deltaTime*3);
+					_transform.rotation=Quaternion.Lerp(_transform.rotation,Quaternion.identity,Time.deltaTime*3);
 					_transform.position+=_transform.right*roto*Time.deltaTime*0.5f;
 				}
 				else if(_gravity<0){

@@ -44,7 +44,7 @@ public class ItemManager : MonoBehaviour {
 				itemObject = (GameObject)Instantiate(Yinshen
 				                     ,new Vector3(0
 				             , 0, GameObject.Find("Player").transform.position.z+1500)
-				             		,Quaternion.Euler(0,0 , 0));
+				             		,Quaternion.identity);
 				ItemId=2;
 			}
 			else if(ra==3 ||ra==4)
@@ -52,13 +52,13 @@ public class ItemManager : MonoBehaviour {
 				itemObject = (GameObject)Instantiate(Xitie
 				                     ,new Vector3(0
 				             , 0, GameObject.Find("Player").transform.position.z+1500)
-				             		,Quaternion.Euler(0,0 , 0));
+				             		,Quaternion.identity);
 				ItemId=3;
 			}else{
 				itemObject = (GameObject)Instantiate(Jiasu
 				                     ,new Vector3(0
 				             , 0, GameObject.Find("Player").transform.position.z+1500)
-				             		,Quaternion.Euler(0,0 , 0));
+				             		,Quaternion.identity);
 				ItemId=1;
 			}
 		}
