@@ -69,10 +69,8 @@ public class RoadManager : MonoBehaviour {
 		} else {
 			roadArr = new List<GameObject>();
 		}
-		int _id_All = 0;
 		// Every case sets zero rotation, so all segments stay unrotated.
 		for (int i = 0; i < RoadNum; i ++) {
-			GameObject[] _roadSingle = new GameObject[ROAD_SINGLE_NUM];
 			switch(i) {
 			case 0:
 				r_x = 0;
@@ -96,7 +94,7 @@ public class RoadManager : MonoBehaviour {
 				// The first segment sits at the origin. Each later one goes at the previous end
 				// plus its prefab's pivot-to-start offset, so its start meets that end.
 				if ( i == 0 && j == 0) {
-					_position = new Vector3(0, 0, 0);
+					_position = Vector3.zero;
 				} else {
 					if (i==  0) {
 						_position = endPos + Pos_1;
@@ -118,9 +116,7 @@ public class RoadManager : MonoBehaviour {
 				GameObject _road = getRoadByID(i + 1, _position, _rotation);
 				_road.GetComponent<SmoothMove>().type = i + 1;
 				_road.GetComponent<SmoothMove>().index = j;
-				_roadSingle[j] = _road;
-				_id_All ++;
-				roadArr.Add(_roadSingle[j]);
+				roadArr.Add(_road);
 			}
 		}
 	}
@@ -153,26 +149,26 @@ public class RoadManager : MonoBehaviour {
 	public void updateRoad (int id, int index) {
 		// Always moves the oldest segment, roadArr[0], but the offset used comes from the caller's
 		// id.
-		GameObject _temp = roadArr[0];
+		GameObject _road = roadArr[0];
 		switch(id) {
 		case 1:
-			_temp.transform.position = endPos + Pos_1;
+			_road.transform.position = endPos + Pos_1;
 			break;
 		case 2:
-			_temp.transform.position = endPos + Pos_2;
+			_road.transform.position = endPos + Pos_2;
 			break;
 		case 3:
-			_temp.transform.position = endPos + Pos_3;
+			_road.transform.position = endPos + Pos_3;
 			break;
 		case 4:
-			_temp.transform.position = endPos + Pos_4;
+			_road.transform.position = endPos + Pos_4;
 			break;
 		}
-		endPos = _temp.transform.FindChild("end").transform.position;
+		endPos = _road.transform.FindChild("end").transform.position;
 		
 		// Moving it to the list's end keeps roadArr ordered from rear to front.
 		roadArr.RemoveAt(0);
-		roadArr.Add(_temp);
+		roadArr.Add(_road);
 	}
 	
 	/// <summary>
@@ -197,15 +193,15 @@ public class RoadManager : MonoBehaviour {
 	}
 	
 	private void getPos() {
-		Vector3 _old1 = Road1.transform.FindChild("start").transform.position;
-		Vector3 _old2 = Road2.transform.FindChild("start").transform.position;
-		Vector3 _old3 = Road3.transform.FindChild("start").transform.position;
-		Vector3 _old4 = Road4.transform.FindChild("start").transform.position;
+		Vector3 _start1 = Road1.transform.FindChild("start").transform.position;
+		Vector3 _start2 = Road2.transform.FindChild("start").transform.position;
+		Vector3 _start3 = Road3.transform.FindChild("start").transform.position;
+		Vector3 _start4 = Road4.transform.FindChild("start").transform.position;
 		// Pivot minus the "start" marker, taken from the prefabs. Adding it to an end point places
 		// a new segment's start on that point.
-		Pos_1 = Road1.transform.position - _old1;
-		Pos_2 = Road2.transform.position - _old2;
-		Pos_3 = Road3.transform.position - _old3;
-		Pos_4 = Road4.transform.position - _old4;
+		Pos_1 = Road1.transform.position - _start1;
+		Pos_2 = Road2.transform.position - _start2;
+		Pos_3 = Road3.transform.position - _start3;
+		Pos_4 = Road4.transform.position - _start4;
 	}
 }
