@@ -23,10 +23,6 @@ public class SmoothMove : MonoBehaviour {
 				// A segment more than 400 units behind the player triggers one recycle per frame.
 				if (_player.transform.position.z - _transform.position.z > 400) {
 					RoadManager manager = GameObject.Find("RoadManager").GetComponent<RoadManager>();
-					int _next = (type + 1) % 4;
-					if (_next == 0) {
-						_next = 4;
-					}
 					//一次更新一个公路
 					manager.updateRoad(type, index);
 				}
