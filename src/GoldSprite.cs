@@ -28,8 +28,8 @@ public class GoldSprite : MonoBehaviour {
 		// Each frame covers 2*deltaTime of the remaining gap, so the coin slows as it nears the
 		// target. It also grows 0.5 pixels per frame.
 		Vector2 nextPos=   Vector2.Lerp(vA,vB, Time.deltaTime*2);
-		float x= guiTexture.pixelInset.width + (float)0.5;
-		float y= guiTexture.pixelInset.height + (float)0.5;
+		float x= guiTexture.pixelInset.width + 0.5f;
+		float y= guiTexture.pixelInset.height + 0.5f;
 		guiTexture.pixelInset = new Rect(nextPos.x,
 			nextPos.y,
 			x,y);

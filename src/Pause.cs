@@ -44,8 +44,7 @@ public class Pause : MonoBehaviour {
 		
 		GameObject[] coins = GameObject.FindGameObjectsWithTag("Coin");
 		foreach (GameObject item in coins) {
-			Move coin_move = item.GetComponent<Move>();
-			coin_move.isSleep = true;
+			item.GetComponent<Move>().isSleep = true;
 		}
 		Player.isSleep = true;
 	}
@@ -66,8 +65,7 @@ public class Pause : MonoBehaviour {
 		
 		GameObject[] coins = GameObject.FindGameObjectsWithTag("Coin");
 		foreach (GameObject item in coins) {
-			Move coin_move = item.GetComponent<Move>();
-			coin_move.isSleep = false;
+			item.GetComponent<Move>().isSleep = false;
 		}
 		// Coins are woken first, then game over is raised if no lives remain.
 		if (Player.life <= 0) {
