@@ -5,7 +5,7 @@ public class AccFrame:MonoBehaviour
 /// <summary>
 /// The sheet is split into totalFrams equal columns; with 4 frames each offset step is 0.25.
 /// </summary>
-private int nowFram = 0;//range 0~3
+private int nowFrame = 0;//range 0~3
 private float time;
 private float fps=60;//调整动画总体速度
 public int totalFrams=4;//how many picture
@@ -26,12 +26,12 @@ void Update ()
 	 // reduced, so any overshoot is dropped and the animation never catches up after a slow frame.
 	 if(time>=1/fps)
 	 {
-	  this.gameObject.renderer.material.SetTextureOffset("_MainTex",new Vector2(1.0f/totalFrams*nowFram,0.0f));
-	  nowFram++;
+	  this.gameObject.renderer.material.SetTextureOffset("_MainTex",new Vector2(1.0f/totalFrams*nowFrame,0.0f));
+	  nowFrame++;
 	  time=0;
-	  if(nowFram>=totalFrams)
+	  if(nowFrame>=totalFrams)
 	  {
-	   nowFram=0;
+	   nowFrame=0;
 	  }
 	 }
  }else{

@@ -15,7 +15,7 @@ public class CoinInit : MonoBehaviour
 
 	void Awake(){
 		_player	= GameObject.Find("Player");
-		for (int i = 0; i < 6; i++)
+		for (int i = 0; i < _coinList.Length; i++)
 		{
 			_coinList[i] = GameObject.Find("coin" + (i + 1));
 		}

@@ -19,7 +19,7 @@ public class CoinTrigger : MonoBehaviour {
 			SoundsManager.instance.getCoinSounds();
 			GUITexture _spr = (GUITexture)Instantiate(coinSprite);
 			_spr.pixelInset = new Rect(-100,_spr.pixelInset.y,_spr.pixelInset.width,_spr.pixelInset.height);
-			_transform.position = new Vector3(0,0,0); 
+			_transform.position = Vector3.zero;
 			initPosition();
 			Player.addScore(1);
 		}
