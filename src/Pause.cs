@@ -23,7 +23,7 @@ public class Pause : MonoBehaviour {
 	public static void Begin() {
 		SoundsManager.instance.AccSounds_STOP();
 		if (Player.life <= 0) {
-			SoundsManager.instance.Destory_sound();
+			SoundsManager.instance.Destroy_sound();
 		}
 		isEnabled = true;
 		Pause_Time = 0;

@@ -27,7 +27,7 @@ public class SoundsManager : MonoBehaviour {
 	public void AccSounds_STOP() { accSound.Stop(); }
 	public void PoliceSounds() { play(policeSound); }
 	public void PoliceSounds_STOP() { policeSound.Stop(); }
-	public void Destory_sound() { play(crashSound); }
+	public void Destroy_sound() { play(crashSound); }
 	public void Ready_321_Sound() { play(readySound); }
 
 	public void All_Stop() {
